@@ -787,9 +787,10 @@ public class MenuUserInterface : MonoBehaviour
         if (isRewardShown)
         {
             ContAndrewardVideoButton[0].SetActive(true);
-            // Adds only to the in-memory value; the next display_cash tick reloads it from the
-            // "Cash" pref.
-            ReusableLives += 100;
+            // Kept in the "Cash" pref, which the next display_cash tick shows.
+            ReusableLives = PlayerPrefs.GetInt("Cash") + 100;
+            PlayerPrefs.SetInt("Cash", ReusableLives);
+            PlayerPrefs.Save();
             isRewardShown = false;
 
         }
@@ -800,14 +801,11 @@ public class MenuUserInterface : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Reads the "$" pref key, not "Cash", which the rest of the menu uses for money.
-    /// </summary>
     public void SetLives()
     {
-        LivesText[0].text = PlayerPrefs.GetInt("$") + " $";
-        LivesText[1].text = PlayerPrefs.GetInt("$") + " $";
-        ReusableLives = PlayerPrefs.GetInt("$", 0);
+        LivesText[0].text = PlayerPrefs.GetInt("Cash") + " $";
+        LivesText[1].text = PlayerPrefs.GetInt("Cash") + " $";
+        ReusableLives = PlayerPrefs.GetInt("Cash", 0);
     }
 
     void showroom()

@@ -11,9 +11,9 @@ namespace UnityEngine
     public static class Engine
     {
         /// <summary>
-        /// Unscaled seconds a frame.
+        /// Unscaled seconds a frame: 64 frames a second, a step that adds up without rounding.
         /// </summary>
-        public const float Step = 0.02f;
+        public const float Step = 1f / 64;
         /// <summary>
         /// Scene names in build order.
         /// </summary>
