@@ -54,6 +54,14 @@ public class Obstacles : MonoBehaviour
                 Invoke("levelFail", 0f);
             }
         }
+        // GameDesign.Start puts the car back here after "continue" reloads the level.
+        if (col.gameObject.tag == "checkpoint")
+        {
+            GameDesign.CheckPointsx = col.transform.position.x;
+            GameDesign.CheckPointsy = col.transform.position.y;
+            GameDesign.CheckPoints = col.transform.position.z;
+            GameDesign.isCheckPointCollected = true;
+        }
     }
     void OnCollisionEnter(Collision col)
     {
