@@ -102,16 +102,9 @@ public static class Player
     static void Touch(string tag, string message)
     {
         GameObject car = GameObject.FindGameObjectWithTag("Ourplayer"), other = GameObject.FindGameObjectWithTag(tag);
-        if (message == "OnTriggerEnter")
-        {
-            car.SendMessage(message, other.GetComponent<Collider>());
-            other.SendMessage(message, car.GetComponent<Collider>());
-        }
-        else
-        {
-            car.SendMessage(message, new Collision { gameObject = other });
-            other.SendMessage(message, new Collision { gameObject = car });
-        }
+        object With(GameObject o) => message == "OnTriggerEnter" ? o.GetComponent<Collider>() : new Collision { gameObject = o };
+        car.SendMessage(message, With(other));
+        other.SendMessage(message, With(car));
     }
 
     static void Build(string scene)
