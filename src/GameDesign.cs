@@ -274,8 +274,9 @@ public class GameDesign : MonoBehaviour {
 		if (buttonName == "resume") 
 		{
             // The delayed TimeScale2 sets the scale to 1 again, even if the player pauses within
-            // that second.
+            // that second. A pause's TimeScale1 that is still pending would freeze the game again.
             Invoke ("TimeScale2", 1f);
+            CancelInvoke("TimeScale1");
             AudioListener.volume = 1;
 
             Player.GetComponent<RCCCarControllerV2>().steeringWheelControl = true;
@@ -292,7 +293,7 @@ public class GameDesign : MonoBehaviour {
 		if (buttonName == "pause") 
 		{
             // Time freezes 0.3s after the pause panel appears, which leaves time for the panel to
-            // show while the game is still running.
+            // show while the game is still running; a resume before then cancels it.
             Invoke("TimeScale1", .3f);
 			Player.GetComponent<RCCCarControllerV2>().steeringWheelControl = false;
 			HUD.SetActive (false);

@@ -491,15 +491,15 @@ public class MenuUserInterface : MonoBehaviour
             }
             else
             {
-                // These checks are independent ifs in sequence, so a panel opened by one branch
-                // can be handled again by a later branch in the same press.
+                // These checks run in sequence; closing the exit panel skips the menu check, so
+                // the same press does not open the exit panel again.
                 if (ExitPanel.activeSelf == true)
                 {
                     MenuPanel.SetActive(true);
                     ExitPanel.SetActive(false);
                 }
 
-                if (MenuPanel.activeSelf == true)
+                else if (MenuPanel.activeSelf == true)
                 {
                     MenuPanel.SetActive(false);
                     ExitPanel.SetActive(true);

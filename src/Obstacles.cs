@@ -38,8 +38,8 @@ public class Obstacles : MonoBehaviour
     }
     void OnTriggerEnter(Collider col)
     {
-        // Finish counts only if the car has not already failed.
-        if (col.gameObject.tag == "finish" && !isgameOver)
+        // Finish counts once, and only if the car has not already failed.
+        if (col.gameObject.tag == "finish" && !isgameOver && !isgameComplete)
         {
             isgameComplete = true;
             Invoke("levelComplete", 1);
@@ -83,19 +83,23 @@ public class Obstacles : MonoBehaviour
                     col.gameObject.GetComponent<Rigidbody>().mass = 10;
                     #endregion
                 }
-                // Disabling obstacle animation is optional; missing Animator exceptions are
-                // swallowed so the fail flow continues.
+                // Disabling obstacle animation is optional; a missing Animator (an exception in the
+                // editor, null in a player build) is swallowed so the fail flow continues.
                 try
                 {
                     col.gameObject.GetComponent<Animator>().enabled = false;
-                    try
-                    {
-                        col.gameObject.GetComponentInParent<Animator>().enabled = false;
-                    }
-                    catch (MissingComponentException)
-                    { }
                 }
                 catch (MissingComponentException)
+                { }
+                catch (System.NullReferenceException)
+                { }
+                try
+                {
+                    col.gameObject.GetComponentInParent<Animator>().enabled = false;
+                }
+                catch (MissingComponentException)
+                { }
+                catch (System.NullReferenceException)
                 { }
             }
         }
@@ -173,12 +177,14 @@ public class Obstacles : MonoBehaviour
     /// </summary>
     IEnumerator ChangeMat(Collision col)
     {
+        // A later hit overwrites materialOriginal, so each flash keeps its own obstacle's.
+        Material original = materialOriginal;
         while (true)
         {
             yield return new WaitForSeconds(0.25f);
             col.gameObject.GetComponent<Renderer>().material = materialToAssign;
             yield return new WaitForSeconds(0.25f);
-            col.gameObject.GetComponent<Renderer>().material = materialOriginal;
+            col.gameObject.GetComponent<Renderer>().material = original;
         }
     }
 }

@@ -114,6 +114,9 @@ namespace UnityEngine
         internal static void Schedule(MonoBehaviour owner, string method, float delay, float rate) =>
             timers.Add(new Timer { due = now + delay, rate = rate, owner = owner, method = method });
 
+        internal static void Cancel(MonoBehaviour owner, string method) =>
+            timers.RemoveAll(t => t.owner == owner && t.method == method);
+
         /// <summary>
         /// Runs a coroutine to its next yield; a WaitForSeconds there sets when it goes on.
         /// </summary>

@@ -58,6 +58,8 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Engine.Schedule(this, methodName, time, repeatRate);
 
+        public void CancelInvoke(string methodName) => Engine.Cancel(this, methodName);
+
         public void StartCoroutine(IEnumerator routine) => Engine.Resume(this, routine);
 
         public static void print(object message) => Engine.Show(message.ToString());

@@ -49,6 +49,8 @@ public class GamePlayTests : Launch
         Assert.True(Design.HUD.activeSelf);
         Assert.True(Car.steeringWheelControl);
         Assert.Equal(1, Time.timeScale);
+        Run("GuiControl pause", "GuiControl resume", "wait 0.3");
+        Assert.Equal(1, Time.timeScale);
 
         Run("escape");
         Assert.True(GameDesign.isGamePause);
@@ -59,7 +61,7 @@ public class GamePlayTests : Launch
     [Fact]
     public void FinishingCompletesTheLevelASecondLater()
     {
-        Run("level 1", "trigger finish");
+        Run("level 1", "trigger finish", "trigger finish");
         GameObject mar = GameObject.FindGameObjectWithTag("mar");
         Assert.True(mar.transform.GetChild(0).gameObject.activeSelf);
         Assert.False(mar.transform.GetChild(1).gameObject.activeSelf);

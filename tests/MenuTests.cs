@@ -220,9 +220,12 @@ public class MenuTests : Launch
     [Fact]
     public void BackChecksRunInSequence()
     {
-        Run("MenuUI exit", "MenuUI back");
+        Run("MenuUI back");
         Assert.True(Menu.ExitPanel.activeSelf);
         Assert.False(Menu.MenuPanel.activeSelf);
+        Run("MenuUI back");
+        Assert.False(Menu.ExitPanel.activeSelf);
+        Assert.True(Menu.MenuPanel.activeSelf);
 
         Run("MenuUI levels", "MenuUI back");
         Assert.False(Menu.LevelsPanel.activeSelf);
