@@ -207,12 +207,12 @@ public class GameDesign : MonoBehaviour {
        
     }
 
-    void TimeScale1()
+    void TimeScale0()
     {
         Time.timeScale = 0;
     }
 
-    void TimeScale2()
+    void TimeScale1()
     {
         Time.timeScale = 1;
     }
@@ -273,10 +273,10 @@ public class GameDesign : MonoBehaviour {
 
 		if (buttonName == "resume") 
 		{
-            // The delayed TimeScale2 sets the scale to 1 again, even if the player pauses within
-            // that second. A pause's TimeScale1 that is still pending would freeze the game again.
-            Invoke ("TimeScale2", 1f);
-            CancelInvoke("TimeScale1");
+            // The delayed TimeScale1 sets the scale to 1 again, even if the player pauses within
+            // that second. A pause's TimeScale0 that is still pending would freeze the game again.
+            Invoke ("TimeScale1", 1f);
+            CancelInvoke("TimeScale0");
             AudioListener.volume = 1;
 
             Player.GetComponent<RCCCarControllerV2>().steeringWheelControl = true;
@@ -294,7 +294,7 @@ public class GameDesign : MonoBehaviour {
 		{
             // Time freezes 0.3s after the pause panel appears, which leaves time for the panel to
             // show while the game is still running; a resume before then cancels it.
-            Invoke("TimeScale1", .3f);
+            Invoke("TimeScale0", .3f);
 			Player.GetComponent<RCCCarControllerV2>().steeringWheelControl = false;
 			HUD.SetActive (false);
 			GamePausePanel.SetActive (true);
@@ -311,7 +311,7 @@ public class GameDesign : MonoBehaviour {
 		{
             isRestart = true;
           
-            Invoke("TimeScale2", 1f);
+            Invoke("TimeScale1", 1f);
             // A retry always restarts with 2 lives, whatever the count was before.
             MenuUserInterface.Currentlives = 2;
             Time.timeScale = 1;
@@ -406,7 +406,7 @@ public class GameDesign : MonoBehaviour {
         {
             isRestart = true;
 
-            Invoke("TimeScale2", 1f);
+            Invoke("TimeScale1", 1f);
             // Closing the video prompt restarts with 1 life, compared with 2 for a retry.
             MenuUserInterface.Currentlives = 1;
             Time.timeScale = 1;
@@ -430,7 +430,7 @@ public class GameDesign : MonoBehaviour {
     {
             isRestart = true;
 
-            Invoke("TimeScale2", 1f);
+            Invoke("TimeScale1", 1f);
             MenuUserInterface.Currentlives = 2;
             Time.timeScale = 1;
             SceneManager.LoadSceneAsync("GamePlay");
