@@ -32,7 +32,7 @@ public class GameDesign : MonoBehaviour {
     public static GameDesign ins;
     public GameObject Player;
     public static bool isCheckPointCollected;
-    public static float CheckPoints, CheckPointsy, CheckPointsx, CheckPointsss;
+    public static float CheckPointsz, CheckPointsy, CheckPointsx, CheckPointsss;
     private static GameDesign instance = null;
 
     public Vector3 gg;
@@ -177,7 +177,7 @@ public class GameDesign : MonoBehaviour {
         // order. The player tagged "Ourplayer" must exist here, or this throws.
         if (isCheckPointCollected)
         {
-            Player.transform.position = new Vector3(CheckPointsx, CheckPointsy, CheckPoints);
+            Player.transform.position = new Vector3(CheckPointsx, CheckPointsy, CheckPointsz);
             print(Player.name);
         }
         else

@@ -59,7 +59,7 @@ public class Obstacles : MonoBehaviour
         {
             GameDesign.CheckPointsx = col.transform.position.x;
             GameDesign.CheckPointsy = col.transform.position.y;
-            GameDesign.CheckPoints = col.transform.position.z;
+            GameDesign.CheckPointsz = col.transform.position.z;
             GameDesign.isCheckPointCollected = true;
         }
     }
