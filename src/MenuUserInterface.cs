@@ -41,7 +41,7 @@ public class MenuUserInterface : MonoBehaviour
     /// <summary>
     /// Holds the cash balance read from the "Cash" pref, refreshed every second by display_cash.
     /// </summary>
-    public static int ReusableLives;
+    public static int Cash;
 
     public string[] temp;
     /// <summary>
@@ -107,10 +107,10 @@ public class MenuUserInterface : MonoBehaviour
             PlayerPrefs.Save();
         }
         Currentlives = 2;
-        ReusableLives = PlayerPrefs.GetInt("Cash", 0);
+        Cash = PlayerPrefs.GetInt("Cash", 0);
 
-        LivesText[0].text = ReusableLives + " $";
-        LivesText[1].text = ReusableLives + " $";
+        LivesText[0].text = Cash + " $";
+        LivesText[1].text = Cash + " $";
         isrewardCoins = false;
        
         // Coming back from gameplay with isnext set opens the level list directly instead of the
@@ -161,18 +161,18 @@ public class MenuUserInterface : MonoBehaviour
     }
     void display_cash()
     {
-        ReusableLives = PlayerPrefs.GetInt("Cash", 0);
+        Cash = PlayerPrefs.GetInt("Cash", 0);
         // Unity's overloaded bool test on the Text also catches a destroyed component, not just a
         // null reference.
         if (LivesText[0])
         {
 
-            LivesText[0].text = ReusableLives + " $";
+            LivesText[0].text = Cash + " $";
         }
         if (LivesText[1])
         {
 
-            LivesText[1].text = ReusableLives + " $";
+            LivesText[1].text = Cash + " $";
         }
 
     }
@@ -333,9 +333,9 @@ public class MenuUserInterface : MonoBehaviour
                     ShowroomPanel.SetActive(true);
                     PlayerPrefs.SetInt("LiteGREEN", 1);
                     PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash") - 1300);
-                    ReusableLives = PlayerPrefs.GetInt("Cash");
-                    LivesText[0].text = ReusableLives + " $";
-                    LivesText[1].text = ReusableLives + " $";
+                    Cash = PlayerPrefs.GetInt("Cash");
+                    LivesText[0].text = Cash + " $";
+                    LivesText[1].text = Cash + " $";
                     PlayerPrefs.Save();
                 }
                 else if (PlayerPrefs.GetInt("Cash") < 1300)
@@ -361,9 +361,9 @@ public class MenuUserInterface : MonoBehaviour
                     ShowroomPanel.SetActive(true);
                     PlayerPrefs.SetInt("LiteGREEN", 1);
                     PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash") - 1300);
-                    ReusableLives = PlayerPrefs.GetInt("Cash");
-                    LivesText[0].text = ReusableLives + " $";
-                    LivesText[1].text = ReusableLives + " $";
+                    Cash = PlayerPrefs.GetInt("Cash");
+                    LivesText[0].text = Cash + " $";
+                    LivesText[1].text = Cash + " $";
                     PlayerPrefs.Save();
                 }
                 else if (PlayerPrefs.GetInt("Cash") < 1300)
@@ -389,9 +389,9 @@ public class MenuUserInterface : MonoBehaviour
                     ShowroomPanel.SetActive(true);
                     PlayerPrefs.SetInt("BLUE", 1);
                     PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash") - 1900);
-                    ReusableLives = PlayerPrefs.GetInt("Cash");
-                    LivesText[0].text = ReusableLives + " $";
-                    LivesText[1].text = ReusableLives + " $";
+                    Cash = PlayerPrefs.GetInt("Cash");
+                    LivesText[0].text = Cash + " $";
+                    LivesText[1].text = Cash + " $";
                     PlayerPrefs.Save();
                 }
                 else if (PlayerPrefs.GetInt("Cash") < 1900)
@@ -417,9 +417,9 @@ public class MenuUserInterface : MonoBehaviour
                     ShowroomPanel.SetActive(true);
                     PlayerPrefs.SetInt("GREEN", 1);
                     PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash") - 2800);
-                    ReusableLives = PlayerPrefs.GetInt("Cash");
-                    LivesText[0].text = ReusableLives + " $";
-                    LivesText[1].text = ReusableLives + " $";
+                    Cash = PlayerPrefs.GetInt("Cash");
+                    LivesText[0].text = Cash + " $";
+                    LivesText[1].text = Cash + " $";
                     PlayerPrefs.Save();
                 }
                 else if (PlayerPrefs.GetInt("Cash") < 2800)
@@ -445,9 +445,9 @@ public class MenuUserInterface : MonoBehaviour
                     ShowroomPanel.SetActive(true);
                     PlayerPrefs.SetInt("YELLOW", 1);
                     PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash") - 3500);
-                    ReusableLives = PlayerPrefs.GetInt("Cash");
-                    LivesText[0].text = ReusableLives + " $";
-                    LivesText[1].text = ReusableLives + " $";
+                    Cash = PlayerPrefs.GetInt("Cash");
+                    LivesText[0].text = Cash + " $";
+                    LivesText[1].text = Cash + " $";
                     PlayerPrefs.Save();
                 }
                 else if (PlayerPrefs.GetInt("Cash") < 3500)
@@ -788,8 +788,8 @@ public class MenuUserInterface : MonoBehaviour
         {
             ContAndrewardVideoButton[0].SetActive(true);
             // Kept in the "Cash" pref, which the next display_cash tick shows.
-            ReusableLives = PlayerPrefs.GetInt("Cash") + 100;
-            PlayerPrefs.SetInt("Cash", ReusableLives);
+            Cash = PlayerPrefs.GetInt("Cash") + 100;
+            PlayerPrefs.SetInt("Cash", Cash);
             PlayerPrefs.Save();
             isRewardShown = false;
 
@@ -805,7 +805,7 @@ public class MenuUserInterface : MonoBehaviour
     {
         LivesText[0].text = PlayerPrefs.GetInt("Cash") + " $";
         LivesText[1].text = PlayerPrefs.GetInt("Cash") + " $";
-        ReusableLives = PlayerPrefs.GetInt("Cash", 0);
+        Cash = PlayerPrefs.GetInt("Cash", 0);
     }
 
     void showroom()

@@ -212,7 +212,7 @@ public class MenuTests : Launch
         Run("SetLives");
         Assert.Equal("700 $", Menu.LivesText[0].text);
         Assert.Equal("700 $", Menu.LivesText[1].text);
-        Assert.Equal(700, MenuUserInterface.ReusableLives);
+        Assert.Equal(700, MenuUserInterface.Cash);
         Run("refresh_cash");
         Assert.Equal("700", Menu.LivesText[0].text);
     }
